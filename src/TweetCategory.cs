@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum TweetCategory
+{
+    /// <summary>
+    /// Values start at one, so zero is no category.
+    /// </summary>
+    Social = 1,
+    Celebrities = 2,
+    Global = 3,
+    Spor = 4
+}
