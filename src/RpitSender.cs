@@ -119,7 +119,7 @@ public class RpitSender : MonoBehaviour
 
         // Runs every frame while the post stays on screen, so totals grow for the whole five
         // seconds, not once.
-        if (m_CurrentIndex >= m_Tweet.Content.Length) 
+        if (m_CurrentIndex > m_Tweet.Content.Length) 
         {
             // Shown counts scale stored counts: 10 likes show 1870, 10 retweets show 550.
             m_LikeTextBox.text = (m_Tweet.LikeCount*187).ToString();
