@@ -78,6 +78,11 @@ public class RpitSender : MonoBehaviour
         // Once the display time has elapsed, refresh totals, clear the post and hide this view.
         if (m_SendTime <= 0f)
         {
+            TotalLikeNum += m_Tweet.LikeCount * 187;
+            TotalRTNum += m_Tweet.RetweetCount * 55;
+            // Integer division: 3 likes and 4 retweets add 3 followers.
+            TotalFollowNum += (m_Tweet.LikeCount + m_Tweet.RetweetCount) / 2;
+
             m_TotalFollowTextBox = FollowerCounter.GetComponent<TextMeshProUGUI>();
             m_TotalFollowTextBox.text = TotalFollowNum.ToString();
 
@@ -117,18 +122,12 @@ public class RpitSender : MonoBehaviour
             m_Timeout = 0.05f;
         }
 
-        // Runs every frame while the post stays on screen, so totals grow for the whole five
-        // seconds, not once.
+        // Runs every frame while the post stays on screen, once its last character is shown.
         if (m_CurrentIndex > m_Tweet.Content.Length) 
         {
             // Shown counts scale stored counts: 10 likes show 1870, 10 retweets show 550.
             m_LikeTextBox.text = (m_Tweet.LikeCount*187).ToString();
             m_RTTextBox.text = (m_Tweet.RetweetCount*55).ToString();
-
-            TotalLikeNum += m_Tweet.LikeCount * 187;
-            TotalRTNum += m_Tweet.RetweetCount * 55;
-            // Integer division: 3 likes and 4 retweets add 3 followers per frame.
-            TotalFollowNum += (m_Tweet.LikeCount + m_Tweet.RetweetCount) / 2;
 
             m_SendTime -= Time.deltaTime;
 

@@ -257,7 +257,7 @@ public class TweetRepository
                     {
                         tmpTweet = item;
                     }
-                    else if (Mathf.Abs(item.Point - DesiredPoint) > Mathf.Abs(tmpTweet.Point - DesiredPoint))
+                    else if (Mathf.Abs(item.Point - DesiredPoint) < Mathf.Abs(tmpTweet.Point - DesiredPoint))
                     {
                         j.Add(tmpTweet);
                         tmpTweet = item;

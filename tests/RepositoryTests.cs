@@ -20,6 +20,16 @@ public class RepositoryTests
     }
 
     [Fact]
+    public void GetTweetSearchesTheCategoryOfAHashtagOfAnotherCategory()
+    {
+        var tweet = TweetRepository.Instance.GetTweet(TweetCategory.Social, "#savaş", -35);
+
+        Assert.Equal(-35, tweet.Point);
+        Assert.Equal(100, tweet.LikeCount);
+        Assert.Equal(100, tweet.RetweetCount);
+    }
+
+    [Fact]
     public void GetTweetGivesAPostOfTheCategoryWhenNoneCarriesTheHashtag()
     {
         var tweet = TweetRepository.Instance.GetTweet(TweetCategory.Celebrities, "#ünlü", 0);

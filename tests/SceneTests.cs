@@ -86,7 +86,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void APostIsTypedOutThenTheFeedIsBack()
+    public void APostIsTypedOutThenItsCountsJoinTheTotalsOnce()
     {
         var scene = Started();
         scene.Run("right");
@@ -102,12 +102,17 @@ public class SceneTests
             scene.Run("wait 0.02");
         }
         Assert.Contains(Shown(scene, "Post"), TweetRepository.Instance.GetContents(TweetCategory.Celebrities));
+        int likes = int.Parse(Shown(scene, "Likes"));
+        int shares = int.Parse(Shown(scene, "Shares"));
 
         scene.Run("wait 4.9");
         Assert.NotNull(scene.Find("PostView"));
         scene.Run("wait 0.2");
         Assert.Null(scene.Find("PostView"));
         Assert.NotNull(scene.Find("Feed"));
+        Assert.Equal((117 + likes).ToString(), Shown(scene, "TotalLikes"));
+        Assert.Equal((12 + shares).ToString(), Shown(scene, "TotalShares"));
+        Assert.Equal((89 + (likes / 187 + shares / 55) / 2).ToString(), Shown(scene, "Followers"));
     }
 
     [Fact]
