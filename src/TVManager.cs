@@ -31,6 +31,9 @@ public class TVManager : MonoBehaviour
 
     public void ChangeChannel(TweetCategory Category)
     {
+        m_CurrentCategory = Category;
+        m_MSSinceClipStart = 0f;
+        m_CurrentClipIndex = Random.Range(0, m_Videos[Category].Count);
     }
 
     public int GetClipTime() 

@@ -175,6 +175,19 @@ public class SceneTests
         Assert.True(scene.Find("Cat").GetComponent<Animation>().isPlaying);
     }
 
+    [Fact]
+    public void ChangeChannelSetsTheCategoryAndRestartsTheClipTime()
+    {
+        var scene = new Scene();
+        var tv = scene.Find("TV").GetComponent<TVManager>();
+        scene.Run("wait 3");
+        tv.ChangeChannel(TweetCategory.Global);
+        scene.Run("wait 2");
+
+        Assert.Equal(TweetCategory.Global, tv.GetCurrentCategory());
+        Assert.Equal(2, tv.GetClipTime());
+    }
+
     /// <summary>
     /// The phone is clicked once it shows, and the game's canvas shows 3.35 seconds later.
     /// </summary>
