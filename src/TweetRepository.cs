@@ -262,7 +262,9 @@ public class TweetRepository
                         j.Add(tmpTweet);
                         tmpTweet = item;
                     }
+                    continue;
                 }
+                j.Add(item);
             }
         }
         // No tweet carried the hashtag, so a random leftover is used. The integer Random.Range

@@ -35,6 +35,11 @@ public class RepositoryTests
         var tweet = TweetRepository.Instance.GetTweet(TweetCategory.Celebrities, "#ünlü", 0);
 
         Assert.Contains(tweet.Content, TweetRepository.Instance.GetContents(TweetCategory.Celebrities));
+
+        // A hashtag of another category, carried by none of its posts: a post of that category.
+        tweet = TweetRepository.Instance.GetTweet(TweetCategory.Global, "#ünlü", 0);
+
+        Assert.Contains(tweet.Content, TweetRepository.Instance.GetContents(TweetCategory.Celebrities));
     }
 
     [Fact]
