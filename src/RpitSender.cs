@@ -113,9 +113,8 @@ public class RpitSender : MonoBehaviour
                 m_CurrentIndex += 3;
                 m_TextBox.text += tmp;
 
-                // Cuts the content at the first underscore, so text after a marked token is
-                // dropped.
-                m_Tweet.Content = m_Tweet.Content.Remove(m_Tweet.Content.IndexOf('_'));
+                // Drops the marker from the content, so text after a marked token is typed on.
+                m_Tweet.Content = m_Tweet.Content.Remove(m_Tweet.Content.IndexOf('_'), 1);
             }
 
             // One character every 0.05 seconds, about 20 per second.

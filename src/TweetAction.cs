@@ -327,9 +327,8 @@ public class TweetAction : MonoBehaviour
     {
         Transform phone = PhoneObject.transform.Find("phone");
 
-        // Integer division: a 1920x1080 screen gives aspect 1, portrait screens give 0 and zero
-        // width.
-        int aspect = Screen.width / Screen.height;
+        // The screen's ratio: a 1920x1080 screen gives aspect 1.78.
+        float aspect = (float)Screen.width / Screen.height;
         float height = Screen.height / 2.5f;
         float width = height * aspect;
 
