@@ -12,10 +12,7 @@ public class TVManager : MonoBehaviour
     private TweetCategory m_CurrentCategory = TweetCategory.None;
     private Dictionary<TweetCategory, List<string>> m_Videos;
 
-    /// <summary>
-    /// Accumulates seconds, despite the name.
-    /// </summary>
-    private float m_MSSinceClipStart = 0f;
+    private float m_SecondsSinceClipStart = 0f;
     private int m_CurrentClipIndex = 0;
 
     // Start is called before the first frame update
@@ -26,20 +23,20 @@ public class TVManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        m_MSSinceClipStart += Time.deltaTime;
+        m_SecondsSinceClipStart += Time.deltaTime;
     }
 
     public void ChangeChannel(TweetCategory Category)
     {
         m_CurrentCategory = Category;
-        m_MSSinceClipStart = 0f;
+        m_SecondsSinceClipStart = 0f;
         m_CurrentClipIndex = Random.Range(0, m_Videos[Category].Count);
     }
 
     public int GetClipTime() 
     {
         // Rounded to whole seconds.
-        return (int)Mathf.Round(m_MSSinceClipStart);
+        return (int)Mathf.Round(m_SecondsSinceClipStart);
     }
 
     public TweetCategory GetCurrentCategory() {

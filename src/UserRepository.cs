@@ -41,7 +41,7 @@ public class UserRepository
             "Chevy G.", "Zander", "Darrell", "Alexis Ex", "Elliott", "Jonael", "Maaki Lu", "Milan Alls", "Thatcher", "Miller Ic", "Mina Martin", "Marisa", "Madoka", "Mafalda", "Sabrina", "Sana", "Felicity", "Aysha Axer", "Leonie", "Penelope C.", "Evangel", "Sarah Sadie", "Acelya Ak", "Afra", "Belemir", "Didem Ala", "Dilan Dilan", "Fatma S.N.", "Gonca Gonsa", "Jale", "Kamelya", "Kamile", "Kamuran", "Kevser", "Melike", "Merve", "Meryem", "Mine", "Nigar", "Nihal K.", "Alper", "Aytekin", "Asim", "Cafer Cenk", "Haseki", "Hilmi Go", "Ecmel", "EfeliBey", "Esed", "Gazi Abi"
         };
 
-        List<string> Hashtags = new List<string>() {
+        List<string> Handles = new List<string>() {
             "@scintilla","@astropy","@gossame","@desuetu","@jon","@sirSC","@golden","@sharpie","@gang","@chess","@project","@give","@bare","@boggle","@chummy","@nibble","@ruff","@wrecking","@glide","@minnesota","@utility","@partake","@magnum","@handiness","@Tornado",
             "@Acimasiz",
             "@DeliFirarda",
@@ -76,9 +76,9 @@ public class UserRepository
             tmpUser.Username = Names[index];
             Names.RemoveAt(index);
 
-            index = UnityEngine.Random.Range(0, Hashtags.Count);
-            tmpUser.Handle = Hashtags[index];
-            Hashtags.RemoveAt(index);
+            index = UnityEngine.Random.Range(0, Handles.Count);
+            tmpUser.Handle = Handles[index];
+            Handles.RemoveAt(index);
 
             index = UnityEngine.Random.Range(0, RandomAvatars.Count);
             tmpUser.Avatar = RandomAvatars[index];
