@@ -69,20 +69,20 @@ public class PopulateGrid : MonoBehaviour
             rpList = generator.GenerateFeed(10);
 
             // Integer range excludes 9, so index 9 of the ten posts is never picked.
-            var i2 = Random.Range(0, 9);
-            go.transform.Find("Name").GetComponent<TextMeshProUGUI>().text = rpList[i2].User.Username;
-            go.transform.Find("Handle").GetComponent<TextMeshProUGUI>().text = rpList[i2].User.Handle;
-            var Text = go.transform.Find("Tweet").GetComponent<TextMeshProUGUI>();
-            var dummy = rpList[i2].Topic.Hashtags[Random.Range(0,rpList[i2].Topic.Hashtags.Count)];
+            var index = Random.Range(0, 9);
+            go.transform.Find("Name").GetComponent<TextMeshProUGUI>().text = rpList[index].User.Username;
+            go.transform.Find("Handle").GetComponent<TextMeshProUGUI>().text = rpList[index].User.Handle;
+            var tweetText = go.transform.Find("Tweet").GetComponent<TextMeshProUGUI>();
+            var hashtag = rpList[index].Topic.Hashtags[Random.Range(0,rpList[index].Topic.Hashtags.Count)];
 
             // About 30 percent of posts get a random hashtag from their topic appended.
             if (Random.Range(0f, 1f) < .3f)
             {
-                Text.text = rpList[i2].Content + " " + dummy;
+                tweetText.text = rpList[index].Content + " " + hashtag;
             }
             else 
             {
-                Text.text = rpList[i2].Content;
+                tweetText.text = rpList[index].Content;
             }
 
             var rt = go.transform.Find("RTCount").GetComponent<TextMeshProUGUI>();
@@ -90,36 +90,36 @@ public class PopulateGrid : MonoBehaviour
 
             // The displayed counts are decorative; stored counts only choose which formula
             // applies.
-            if (rpList[i2].RetweetCount == 0)
+            if (rpList[index].RetweetCount == 0)
             {
                 rt.text = Random.Range(0,20).ToString();
             }
-            else if (rpList[i2].Topic.Point- rpList[i2].Point < 3) {
+            else if (rpList[index].Topic.Point- rpList[index].Point < 3) {
                 rt.text = Random.Range(10, 100).ToString() + "K";
             }
             else {
                 // For example 5 retweets times a roll of 40 shows 200.
-                rt.text = (rpList[i2].RetweetCount * Random.Range(10, 100)).ToString();
+                rt.text = (rpList[index].RetweetCount * Random.Range(10, 100)).ToString();
             }
 
-            if (rpList[i2].LikeCount == 0)
+            if (rpList[index].LikeCount == 0)
             {
                 lc.text = Random.Range(0, 20).ToString();
             }
-            else if (rpList[i2].Topic.Point - rpList[i2].Point < 3)
+            else if (rpList[index].Topic.Point - rpList[index].Point < 3)
             {
                 lc.text = Random.Range(10, 100).ToString() + "K";
             }
             else 
             {
-                lc.text = (rpList[i2].LikeCount * Random.Range(10, 100)).ToString();
+                lc.text = (rpList[index].LikeCount * Random.Range(10, 100)).ToString();
             }
 
             var image = go.transform.Find("ProfilePic").GetComponent<SpriteRenderer>();
             // Fixed scale of 10 so the sprite fills the card regardless of prefab scale.
             image.transform.localScale = new Vector3(10, 10);
 
-            image.sprite = imagesArr[rpList[i2].User.Avatar];
+            image.sprite = imagesArr[rpList[index].User.Avatar];
         }
     }
 }

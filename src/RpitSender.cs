@@ -109,9 +109,9 @@ public class RpitSender : MonoBehaviour
             // and both characters.
             if (m_CurrentIndex < m_Tweet.Content.Length && m_Tweet.Content[m_CurrentIndex] == '_')
             {
-                var tmp = m_Tweet.Content.Substring(m_CurrentIndex + 1, 2);
+                var token = m_Tweet.Content.Substring(m_CurrentIndex + 1, 2);
                 m_CurrentIndex += 3;
-                m_TextBox.text += tmp;
+                m_TextBox.text += token;
 
                 // Drops the marker from the content, so text after a marked token is typed on.
                 m_Tweet.Content = m_Tweet.Content.Remove(m_Tweet.Content.IndexOf('_'), 1);

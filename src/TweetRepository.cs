@@ -212,7 +212,7 @@ public class TweetRepository
         Tweet tmpTweet = null;
         // Collects the tweets that were not chosen. It is read only when no tweet carries the
         // hashtag.
-        List<Tweet> j = new List<Tweet>();
+        List<Tweet> leftovers = new List<Tweet>();
         if (this.m_Hashtags[category].Contains(Hashtag))
         {
             foreach (Tweet item in this.m_Tweets[category])
@@ -227,14 +227,14 @@ public class TweetRepository
                     }
                     else if (Mathf.Abs(item.Point - DesiredPoint) < Mathf.Abs(tmpTweet.Point - DesiredPoint))
                     {
-                        j.Add(tmpTweet);
+                        leftovers.Add(tmpTweet);
                         tmpTweet = item;
                     }
                     continue;
                 }
                 // Tweets without the hashtag also land here, so the fallback can draw from the
                 // whole category.
-                j.Add(item);
+                leftovers.Add(item);
             }
         }
         else
@@ -259,28 +259,28 @@ public class TweetRepository
                     }
                     else if (Mathf.Abs(item.Point - DesiredPoint) < Mathf.Abs(tmpTweet.Point - DesiredPoint))
                     {
-                        j.Add(tmpTweet);
+                        leftovers.Add(tmpTweet);
                         tmpTweet = item;
                     }
                     continue;
                 }
-                j.Add(item);
+                leftovers.Add(item);
             }
         }
         // No tweet carried the hashtag, so a random leftover is used. The integer Random.Range
-        // excludes its upper bound, so every index in j can be drawn.
+        // excludes its upper bound, so every index in leftovers can be drawn.
         if (tmpTweet == null)
         {
-            tmpTweet = j[UnityEngine.Random.Range(0, j.Count)];
+            tmpTweet = leftovers[UnityEngine.Random.Range(0, leftovers.Count)];
         }
         // The gap between the tweet's score and the target drives both counts. A gap of 0 gives
         // the most engagement.
-        int i = Mathf.Abs(tmpTweet.Point - DesiredPoint);
+        int gap = Mathf.Abs(tmpTweet.Point - DesiredPoint);
         // Each point of gap multiplies likes by 0.3 and reposts by 0.7, from 100 at gap 0. A gap
         // of 1 gives 30 and 70, and a gap of 2 gives 9 and 49. Likes round to 0 from a gap of 5,
         // and reposts from a gap of 15.
-        tmpTweet.LikeCount = (int)Mathf.Round(Mathf.Pow(0.3f, (float)i) * 100);
-        tmpTweet.RetweetCount = (int)Mathf.Round(Mathf.Pow(0.7f, (float)i) * 100);
+        tmpTweet.LikeCount = (int)Mathf.Round(Mathf.Pow(0.3f, (float)gap) * 100);
+        tmpTweet.RetweetCount = (int)Mathf.Round(Mathf.Pow(0.7f, (float)gap) * 100);
         return tmpTweet;
     }
 
