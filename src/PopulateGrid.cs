@@ -44,7 +44,7 @@ public class PopulateGrid : MonoBehaviour
         Populate(1);
 
         // Integer Random.Range excludes the top value, so the delay is 3 to 9 whole seconds.
-        Invoke("CreateTweet", (float)Random.Range(3,10));
+        Invoke("CreateTweet", Random.Range(3,10));
     }
 
     void Update()

@@ -38,9 +38,7 @@ public class RpitterManager : MonoBehaviour
             else if (ptsLeftTmp < -m_MaxPoints)
                 ptsLeftTmp = -m_MaxPoints;
 
-            var user = UserRepository.Instance.GetUser();
-
-            tweet.User = user;
+            tweet.User = UserRepository.Instance.GetUser();
             // Truncates toward zero, so the point never exceeds the clamped remainder in size.
             tweet.Point = (int)(Random.value * ptsLeftTmp);
             var dist = Mathf.Abs(tweet.Point - topic.Point);
@@ -88,9 +86,7 @@ public class RpitterManager : MonoBehaviour
             else if (ptsLeftTmp < -m_MaxPoints)
                 ptsLeftTmp = -m_MaxPoints;
 
-            var user = UserRepository.Instance.GetUser();
-
-            tweet.User = user;
+            tweet.User = UserRepository.Instance.GetUser();
             tweet.Point = (int)(Random.value * ptsLeftTmp);
             var dist = Mathf.Abs(tweet.Point - topic.Point);
             tweet.LikeCount = (int)Mathf.Round(Mathf.Pow(0.3f, dist) * 100);

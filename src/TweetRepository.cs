@@ -279,8 +279,8 @@ public class TweetRepository
         // Each point of gap multiplies likes by 0.3 and reposts by 0.7, from 100 at gap 0. A gap
         // of 1 gives 30 and 70, and a gap of 2 gives 9 and 49. Likes round to 0 from a gap of 5,
         // and reposts from a gap of 15.
-        tmpTweet.LikeCount = (int)Mathf.Round(Mathf.Pow(0.3f, (float)gap) * 100);
-        tmpTweet.RetweetCount = (int)Mathf.Round(Mathf.Pow(0.7f, (float)gap) * 100);
+        tmpTweet.LikeCount = (int)Mathf.Round(Mathf.Pow(0.3f, gap) * 100);
+        tmpTweet.RetweetCount = (int)Mathf.Round(Mathf.Pow(0.7f, gap) * 100);
         return tmpTweet;
     }
 
